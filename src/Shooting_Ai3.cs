@@ -1,0 +1,200 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One gunman for the zone flagged by Trigger_Sensor.triggerfour. It fires only while that flag is
+/// set.
+/// </summary>
+public class Shooting_Ai3 : MonoBehaviour
+{
+	/// <summary>
+	/// This arms the next firing loop. It stays false until Start, so nothing fires before then.
+	/// </summary>
+	private bool shootingOn_Trigger_One = false;
+
+	public Transform target;
+
+	public GameObject muzzleflash;
+
+	public AudioClip ak47fire;
+
+	public hitbody hb;
+
+	public Image health;
+
+	public RuntimeAnimatorController boldman_gunfire;
+
+	public RuntimeAnimatorController nullson;
+
+	private void Start()
+	{
+		this.shootingOn_Trigger_One = true;
+	}
+
+	private void Update()
+	{
+		// Leaving the zone hides the flash and re-arms the flag, so the next entry starts a new
+		// loop.
+		if (!Trigger_Sensor.triggerfour)
+		{
+			this.muzzleflash.SetActive(false);
+			this.shootingOn_Trigger_One = true;
+		}
+		// LevelControll.lev6_open_enem makes the enemy turn toward target without firing.
+		if (Trigger_Sensor.triggerfour || LevelControll.lev6_open_enem)
+		{
+			base.transform.LookAt(this.target);
+		}
+		// Clearing the flag first keeps Update from starting a loop every frame.
+		if (Trigger_Sensor.triggerfour && this.shootingOn_Trigger_One && this.shootingOn_Trigger_One)
+		{
+			this.shootingOn_Trigger_One = false;
+			base.StartCoroutine(this.TypeOne_Shooting_Delay());
+		}
+	}
+
+	private IEnumerator TypeOne_Shooting_Delay()
+	{
+		// Checked only once per shot, so a shot already waiting still lands.
+		while (Trigger_Sensor.triggerfour && !this.hb.stop)
+		{
+			// Moving enemies fire every 0.3 s (0.2 + 0.1); others every 0.19 s (0.1 + 0.09).
+			if (base.gameObject.tag == "moving_enemy")
+			{
+				yield return new WaitForSeconds(0.2f);
+				this.muzzleflash.SetActive(false);
+				yield return new WaitForSeconds(0.1f);
+				base.gameObject.GetComponent<AudioSource>().Play();
+				// playerhealth is static and shared by all gunmen. Each shot takes 50, and the bar
+				// drops only on multiples of 100, so every second shot overall.
+				Playerdamage.playerhealth -= 50;
+				if (Playerdamage.playerhealth % 100 == 0)
+				{
+					// A full bar empties after 50 drops on levels 5–6, 40 on 7, 34 on 8–9, and 112
+					// otherwise.
+					switch (LevelControll.l)
+					{
+					case 5:
+						this.health.fillAmount -= 0.02f;
+						// fillAmount is clamped to 0..1, so the emptying step leaves exactly 0.
+						if (this.health.fillAmount == 0f)
+						{
+							LevelControll.death = true;
+							Playerdamage.playerhealth = 0;
+						}
+						break;
+					case 6:
+						this.health.fillAmount -= 0.02f;
+						if (this.health.fillAmount == 0f)
+						{
+							LevelControll.death = true;
+							Playerdamage.playerhealth = 0;
+						}
+						break;
+					case 7:
+						this.health.fillAmount -= 0.025f;
+						if (this.health.fillAmount == 0f)
+						{
+							LevelControll.death = true;
+							Playerdamage.playerhealth = 0;
+						}
+						break;
+					case 8:
+						this.health.fillAmount -= 0.03f;
+						if (this.health.fillAmount == 0f)
+						{
+							LevelControll.death = true;
+							Playerdamage.playerhealth = 0;
+						}
+						break;
+					case 9:
+						this.health.fillAmount -= 0.03f;
+						if (this.health.fillAmount == 0f)
+						{
+							LevelControll.death = true;
+							Playerdamage.playerhealth = 0;
+						}
+						break;
+					default:
+						this.health.fillAmount -= 0.009f;
+						if (this.health.fillAmount == 0f)
+						{
+							LevelControll.death = true;
+							Playerdamage.playerhealth = 0;
+						}
+						break;
+					}
+				}
+				this.muzzleflash.SetActive(true);
+			}
+			else
+			{
+				yield return new WaitForSeconds(0.1f);
+				this.muzzleflash.SetActive(false);
+				// Swapping to nullson and back restarts the firing animation on each shot.
+				base.gameObject.GetComponent<Animator>().runtimeAnimatorController = this.nullson;
+				yield return new WaitForSeconds(0.09f);
+				base.gameObject.GetComponent<AudioSource>().Play();
+				Playerdamage.playerhealth -= 50;
+				if (Playerdamage.playerhealth % 100 == 0)
+				{
+					switch (LevelControll.l)
+					{
+					case 5:
+						this.health.fillAmount -= 0.02f;
+						if (this.health.fillAmount == 0f)
+						{
+							LevelControll.death = true;
+							Playerdamage.playerhealth = 0;
+						}
+						break;
+					case 6:
+						this.health.fillAmount -= 0.02f;
+						if (this.health.fillAmount == 0f)
+						{
+							LevelControll.death = true;
+							Playerdamage.playerhealth = 0;
+						}
+						break;
+					case 7:
+						this.health.fillAmount -= 0.025f;
+						if (this.health.fillAmount == 0f)
+						{
+							LevelControll.death = true;
+							Playerdamage.playerhealth = 0;
+						}
+						break;
+					case 8:
+						this.health.fillAmount -= 0.03f;
+						if (this.health.fillAmount == 0f)
+						{
+							LevelControll.death = true;
+							Playerdamage.playerhealth = 0;
+						}
+						break;
+					case 9:
+						this.health.fillAmount -= 0.03f;
+						if (this.health.fillAmount == 0f)
+						{
+							LevelControll.death = true;
+							Playerdamage.playerhealth = 0;
+						}
+						break;
+					default:
+						this.health.fillAmount -= 0.009f;
+						if (this.health.fillAmount == 0f)
+						{
+							LevelControll.death = true;
+							Playerdamage.playerhealth = 0;
+						}
+						break;
+					}
+				}
+				base.gameObject.GetComponent<Animator>().runtimeAnimatorController = this.boldman_gunfire;
+				this.muzzleflash.SetActive(true);
+			}
+		}
+	}
+}
