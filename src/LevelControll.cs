@@ -205,7 +205,7 @@ public class LevelControll : MonoBehaviour
 		admob.Admob.Instance().removeBanner("defaultBanner");
 		admob.Admob.Instance().removeNativeBanner("Large");
 		AudioListener.pause = false;
-		SceneManager.LoadScene("w7");
+		SceneManager.LoadScene("w6");
 		pausepanel.SetActive (false);
 	}
 
@@ -1026,7 +1026,7 @@ public class LevelControll : MonoBehaviour
 			if (deathcounts == 6) {
 				L7W2.SetActive (true);
 			}
-			if (deathcounts == 8 && missionCF == true) {
+			if (deathcounts == 7 && missionCF == true) {
 				missionCF = false;
 				if (levelcompletecheck <= l) {
 					PlayerPrefs.SetInt ("levelcompleted", 9);
