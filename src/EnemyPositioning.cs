@@ -40,9 +40,7 @@ public class EnemyPositioning : MonoBehaviour {
 
 		} else {
 
-				// && binds tighter than ||, so lev6_open_enem alone keeps the Pos1 block running
-				// whatever the timer says.
-				if (Trigger_Sensor.triggertwo && timer <= changePosition1 ||LevelControll.lev6_open_enem) {
+				if ((Trigger_Sensor.triggertwo ||LevelControll.lev6_open_enem) && timer <= changePosition1) {
 					// Each block that runs adds deltaTime. While two windows overlap (10 to 15
 					// with the defaults), the timer advances twice per frame.
 					timer += Time.deltaTime;

@@ -17,9 +17,10 @@ public class LevelControll : MonoBehaviour
 	public static int l;
 	/// <summary>
 	/// total is the coin award; levelcompletecheck is the saved progress at scene start;
-	/// hitheadtextng is the headshot count already shown.
+	/// hitheadtextng is the headshot count already shown; healNumcheck is the stored healNum at
+	/// scene start.
 	/// </summary>
-	int total, levelcompletecheck, hitheadtextng;
+	int total, levelcompletecheck, hitheadtextng, healNumcheck;
 	public static int deathcounts, enemy_remainingcount, headshoots, headshootPoints;
 	public int totallbulletsfired;
 	public float timecounter;
@@ -59,6 +60,7 @@ public class LevelControll : MonoBehaviour
 		// Progress saved before this run. It is compared with l so that replaying an old level
 		// never lowers it.
 		levelcompletecheck = PlayerPrefs.GetInt("levelcompleted");
+		healNumcheck = PlayerPrefs.GetInt("healNum");
 		Destroy (GameObject.Find ("SOunds"));
 		timecontroler = false;
 		missionCF = true;
@@ -309,21 +311,20 @@ public class LevelControll : MonoBehaviour
 		case 0:
 			int x = PlayerPrefs.GetInt ("healNum");
 			// Levels 0 to 2 allow up to healNum + 1 uses, counting the one bonus kit.
-			if (healthgaincounter <= ((PlayerPrefs.GetInt ("healNum")) + 1) && health.fillAmount != 1) {
+			if (healthgaincounter <= (healNumcheck + 1) && health.fillAmount != 1) {
 				healthgaincounter++;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			// From the second use on, the uses are subtracted from the stored healNum, so spent
-			// kits stay spent after the level.
-			if (healthgaincounter <= x && healthgaincounter > 1) {
+			// The first use is the bonus kit. Each use after it is taken off the healNum stored at
+			// the level's start, so spent kits stay spent after the level.
+			if (healthgaincounter <= healNumcheck && healthgaincounter > 0) {
 				x = PlayerPrefs.GetInt ("healNum");
-				int y = (PlayerPrefs.GetInt ("healNum") - healthgaincounter);
+				int y = (healNumcheck + 1 - healthgaincounter);
 				PlayerPrefs.SetInt ("healNum", y);
 				int v = PlayerPrefs.GetInt ("healNum");
-				v = v - 1;
 				health_remaining.text = "x" + v;
 			}
-			if (healthgaincounter >= ((PlayerPrefs.GetInt ("healNum")) + 1)) {
+			if (healthgaincounter >= (healNumcheck + 1)) {
 				PlayerPrefs.SetInt ("healNum", 0);
 				health_remaining.text = "x0";
 				healthbutton.SetActive (false);
@@ -331,19 +332,18 @@ public class LevelControll : MonoBehaviour
 			break;
 		case 1:
 			x = PlayerPrefs.GetInt ("healNum");
-			if (healthgaincounter <= ((PlayerPrefs.GetInt ("healNum")) + 1) && health.fillAmount != 1) {
+			if (healthgaincounter <= (healNumcheck + 1) && health.fillAmount != 1) {
 				healthgaincounter++;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter <= x && healthgaincounter > 1) {
+			if (healthgaincounter <= healNumcheck && healthgaincounter > 0) {
 				x = PlayerPrefs.GetInt ("healNum");
-				int y = (PlayerPrefs.GetInt ("healNum") - healthgaincounter);
+				int y = (healNumcheck + 1 - healthgaincounter);
 				PlayerPrefs.SetInt ("healNum", y);
 				int v = PlayerPrefs.GetInt ("healNum");
-				v = v - 1;
 				health_remaining.text = "x" + v;
 			}
-			if (healthgaincounter >= ((PlayerPrefs.GetInt ("healNum")) + 1)) {
+			if (healthgaincounter >= (healNumcheck + 1)) {
 				PlayerPrefs.SetInt ("healNum", 0);
 				health_remaining.text = "x0";
 				healthbutton.SetActive (false);
@@ -351,19 +351,18 @@ public class LevelControll : MonoBehaviour
 			break;
 		case 2:
 			x = PlayerPrefs.GetInt ("healNum");
-			if (healthgaincounter <= ((PlayerPrefs.GetInt ("healNum")) + 1) && health.fillAmount != 1) {
+			if (healthgaincounter <= (healNumcheck + 1) && health.fillAmount != 1) {
 				healthgaincounter++;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter <= x && healthgaincounter > 1) {
+			if (healthgaincounter <= healNumcheck && healthgaincounter > 0) {
 				x = PlayerPrefs.GetInt ("healNum");
-				int y = (PlayerPrefs.GetInt ("healNum") - healthgaincounter);
+				int y = (healNumcheck + 1 - healthgaincounter);
 				PlayerPrefs.SetInt ("healNum", y);
 				int v = PlayerPrefs.GetInt ("healNum");
-				v = v - 1;
 				health_remaining.text = "x" + v;
 			}
-			if (healthgaincounter >= ((PlayerPrefs.GetInt ("healNum")) + 1)) {
+			if (healthgaincounter >= (healNumcheck + 1)) {
 				PlayerPrefs.SetInt ("healNum", 0);
 				health_remaining.text = "x0";
 				healthbutton.SetActive (false);
@@ -371,10 +370,9 @@ public class LevelControll : MonoBehaviour
 			break;
 		case 3:
 			x = PlayerPrefs.GetInt ("healNum");
-			// Levels 3 and up count down the bonus kits one use at a time. Each block checks for
-			// the next counter value, so a single call can spend more than one kit if the bar
-			// stays below full. For example, with healNum 1 on level 3, the first use shows 1 + 2
-			// - 1 = 2.
+			// Levels 3 and up spend one kit a call, the bonus kits first, and show the kits left.
+			// For example, with healNum 1 on level 3, the first use shows 1 + 2 - 1 = 2. The last
+			// block also serves every use after the bonus kits and saves the stored kits left.
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+2 - healthgaincounter;
@@ -382,16 +380,16 @@ public class LevelControll : MonoBehaviour
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 1 && health.fillAmount != 1) {
+			else if (healthgaincounter >= 1 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+1) -healthgaincounter;
+				x = (healNumcheck+2) -healthgaincounter;
+				PlayerPrefs.SetInt ("healNum", x);
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			// x holds the last remaining count computed, so the button is hidden once the counter
-			// reaches that count plus the level's bonus.
-			if (healthgaincounter >= (x +2)) {
+			// The button is hidden once the counter reaches the stored kits plus the level's bonus.
+			if (healthgaincounter >= (healNumcheck +2)) {
 				PlayerPrefs.SetInt ("healNum", 0);
 				health_remaining.text = "x0";
 				healthbutton.SetActive (false);
@@ -406,14 +404,15 @@ public class LevelControll : MonoBehaviour
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 1 && health.fillAmount != 1) {
+			else if (healthgaincounter >= 1 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+1) -healthgaincounter;
+				x = (healNumcheck+2) -healthgaincounter;
+				PlayerPrefs.SetInt ("healNum", x);
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter >= (x +2)) {
+			if (healthgaincounter >= (healNumcheck +2)) {
 				PlayerPrefs.SetInt ("healNum", 0);
 				health_remaining.text = "x0";
 				healthbutton.SetActive (false);
@@ -428,21 +427,22 @@ public class LevelControll : MonoBehaviour
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 1 && health.fillAmount != 1) {
+			else if (healthgaincounter == 1 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+2) -healthgaincounter;
+				x = (PlayerPrefs.GetInt ("healNum")+3) -healthgaincounter;
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 2 && health.fillAmount != 1) {
+			else if (healthgaincounter >= 2 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+1) -healthgaincounter;
+				x = (healNumcheck+3) -healthgaincounter;
+				PlayerPrefs.SetInt ("healNum", x);
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter >= (x +3)) {
+			if (healthgaincounter >= (healNumcheck +3)) {
 				PlayerPrefs.SetInt ("healNum", 0);
 				health_remaining.text = "x0";
 				healthbutton.SetActive (false);
@@ -457,28 +457,29 @@ public class LevelControll : MonoBehaviour
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 1 && health.fillAmount != 1) {
+			else if (healthgaincounter == 1 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+3) -healthgaincounter;
+				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 2 && health.fillAmount != 1) {
+			else if (healthgaincounter == 2 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+2) -healthgaincounter;
+				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 3 && health.fillAmount != 1) {
+			else if (healthgaincounter >= 3 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+1) -healthgaincounter;
+				x = (healNumcheck+4) -healthgaincounter;
+				PlayerPrefs.SetInt ("healNum", x);
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter >= (x +4)) {
+			if (healthgaincounter >= (healNumcheck +4)) {
 				PlayerPrefs.SetInt ("healNum", 0);
 				health_remaining.text = "x0";
 				healthbutton.SetActive (false);
@@ -494,28 +495,29 @@ public class LevelControll : MonoBehaviour
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 1 && health.fillAmount != 1) {
+			else if (healthgaincounter == 1 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+3) -healthgaincounter;
+				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 2 && health.fillAmount != 1) {
+			else if (healthgaincounter == 2 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+2) -healthgaincounter;
+				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 3 && health.fillAmount != 1) {
+			else if (healthgaincounter >= 3 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+1) -healthgaincounter;
+				x = (healNumcheck+4) -healthgaincounter;
+				PlayerPrefs.SetInt ("healNum", x);
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter >= (x +4)) {
+			if (healthgaincounter >= (healNumcheck +4)) {
 				PlayerPrefs.SetInt ("healNum", 0);
 				health_remaining.text = "x0";
 				healthbutton.SetActive (false);
@@ -530,28 +532,29 @@ public class LevelControll : MonoBehaviour
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 1 && health.fillAmount != 1) {
+			else if (healthgaincounter == 1 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+3) -healthgaincounter;
+				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 2 && health.fillAmount != 1) {
+			else if (healthgaincounter == 2 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+2) -healthgaincounter;
+				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 3 && health.fillAmount != 1) {
+			else if (healthgaincounter >= 3 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+1) -healthgaincounter;
+				x = (healNumcheck+4) -healthgaincounter;
+				PlayerPrefs.SetInt ("healNum", x);
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter >= (x +4)) {
+			if (healthgaincounter >= (healNumcheck +4)) {
 				PlayerPrefs.SetInt ("healNum", 0);
 				health_remaining.text = "x0";
 				healthbutton.SetActive (false);
@@ -566,28 +569,29 @@ public class LevelControll : MonoBehaviour
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 1 && health.fillAmount != 1) {
+			else if (healthgaincounter == 1 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+3) -healthgaincounter;
+				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 2 && health.fillAmount != 1) {
+			else if (healthgaincounter == 2 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+2) -healthgaincounter;
+				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter == 3 && health.fillAmount != 1) {
+			else if (healthgaincounter >= 3 && health.fillAmount != 1) {
 				healthgaincounter++;
-				x = (PlayerPrefs.GetInt ("healNum")+1) -healthgaincounter;
+				x = (healNumcheck+4) -healthgaincounter;
+				PlayerPrefs.SetInt ("healNum", x);
 				int v = x;
 				health_remaining.text = "x" + v;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
-			if (healthgaincounter >= (x +4)) {
+			if (healthgaincounter >= (healNumcheck +4)) {
 				PlayerPrefs.SetInt ("healNum", 0);
 				health_remaining.text = "x0";
 				healthbutton.SetActive (false);
@@ -682,7 +686,7 @@ public class LevelControll : MonoBehaviour
 				} else {
 					totallbulletsfired = (10000 - bulletsleftInInventry) + (30 - bulletsLeftInMagzine);
 				}
-				// Fewer shots earn a 50 bonus, more earn 30. The award is level base +
+				// Under 50 shots earn a 50 bonus, 50 or more earn 30. The award is level base +
 				// headshootPoints + bonus, added straight to saved coins. For example, 400 + 100 +
 				// 50 gives 550.
 				if (totallbulletsfired < 50) {
@@ -693,7 +697,7 @@ public class LevelControll : MonoBehaviour
 					totalpoints.text = "" + total;
 				}
 
-				if (totallbulletsfired > 50) {
+				if (totallbulletsfired >= 50) {
 					Numberofbulletsfired.text = "" + totallbulletsfired;
 					total = 400 + headshootPoints + 30;
 					addcoin = PlayerPrefs.GetInt ("coins") + total;
@@ -737,7 +741,7 @@ public class LevelControll : MonoBehaviour
 					totalpoints.text = "" + total;
 				}
 
-				if (totallbulletsfired > 50) {
+				if (totallbulletsfired >= 50) {
 					Numberofbulletsfired.text = "" + totallbulletsfired;
 					total = 600 + headshootPoints + 30;
 					addcoin = PlayerPrefs.GetInt ("coins") + total;
@@ -779,7 +783,7 @@ public class LevelControll : MonoBehaviour
 					totalpoints.text = "" + total;
 				}
 
-				if (totallbulletsfired > 50) {
+				if (totallbulletsfired >= 50) {
 					Numberofbulletsfired.text = "" + totallbulletsfired;
 					total = 600 + headshootPoints + 30;
 					addcoin = PlayerPrefs.GetInt ("coins") + total;
@@ -822,7 +826,7 @@ public class LevelControll : MonoBehaviour
 					totalpoints.text = "" + total;
 				}
 
-				if (totallbulletsfired > 50) {
+				if (totallbulletsfired >= 50) {
 					Numberofbulletsfired.text = "" + totallbulletsfired;
 					total = 700 + headshootPoints + 30;
 					addcoin = PlayerPrefs.GetInt ("coins") + total;
@@ -864,7 +868,7 @@ public class LevelControll : MonoBehaviour
 					totalpoints.text = "" + total;
 				}
 
-				if (totallbulletsfired > 50) {
+				if (totallbulletsfired >= 50) {
 					Numberofbulletsfired.text = "" + totallbulletsfired;
 					total = 800 + headshootPoints + 30;
 					addcoin = PlayerPrefs.GetInt ("coins") + total;
@@ -910,7 +914,7 @@ public class LevelControll : MonoBehaviour
 					totalpoints.text = "" + total;
 				}
 
-				if (totallbulletsfired > 50) {
+				if (totallbulletsfired >= 50) {
 					Numberofbulletsfired.text = "" + totallbulletsfired;
 					total = 900 + headshootPoints + 30;
 					addcoin = PlayerPrefs.GetInt ("coins") + total;
@@ -959,7 +963,7 @@ public class LevelControll : MonoBehaviour
 					totalpoints.text = "" + total;
 				}
 
-				if (totallbulletsfired > 50) {
+				if (totallbulletsfired >= 50) {
 					Numberofbulletsfired.text = "" + totallbulletsfired;
 					total = 900 + headshootPoints + 30;
 					addcoin = PlayerPrefs.GetInt ("coins") + total;
@@ -1010,7 +1014,7 @@ public class LevelControll : MonoBehaviour
 					totalpoints.text = "" + total;
 				}
 
-				if (totallbulletsfired > 50) {
+				if (totallbulletsfired >= 50) {
 					Numberofbulletsfired.text = "" + totallbulletsfired;
 					total = 1200 + headshootPoints + 30;
 					addcoin = PlayerPrefs.GetInt ("coins") + total;
@@ -1055,7 +1059,7 @@ public class LevelControll : MonoBehaviour
 					totalpoints.text = "" + total;
 				}
 
-				if (totallbulletsfired > 50) {
+				if (totallbulletsfired >= 50) {
 					Numberofbulletsfired.text = "" + totallbulletsfired;
 					total = 1500 + headshootPoints + 30;
 					addcoin = PlayerPrefs.GetInt ("coins") + total;
@@ -1101,7 +1105,7 @@ public class LevelControll : MonoBehaviour
 					totalpoints.text = "" + total;
 				}
 
-				if (totallbulletsfired > 50) {
+				if (totallbulletsfired >= 50) {
 					Numberofbulletsfired.text = "" + totallbulletsfired;
 					total = 1500 + headshootPoints + 30;
 					addcoin = PlayerPrefs.GetInt ("coins") + total;

@@ -35,11 +35,12 @@ public class Shooting_Ai : MonoBehaviour
 
 	private void Update()
 	{
-		// Leaving the zone hides the flash and re-arms the flag, so the next entry starts a new
-		// loop.
+		// Leaving the zone hides the flash, stops the running loop and re-arms the flag, so the
+		// next entry starts a new loop and never a second one.
 		if (!Trigger_Sensor.triggerOne)
 		{
 			this.muzzleflash.SetActive(false);
+			base.StopAllCoroutines();
 			this.shootingOn_Trigger_One = true;
 		}
 		if (Trigger_Sensor.triggerOne)
@@ -57,8 +58,8 @@ public class Shooting_Ai : MonoBehaviour
 
 	private IEnumerator TypeOne_Shooting_Delay()
 	{
-		// The zone and hb.stop are checked only once per shot. A shot already in its waits still
-		// lands after either changes.
+		// hb.stop is checked only once per shot. A shot already in its waits still lands after it
+		// changes.
 		while (Trigger_Sensor.triggerOne && !this.hb.stop)
 		{
 			// The tag is read on every shot. Moving enemies fire every 0.3 s (0.2 + 0.1); others

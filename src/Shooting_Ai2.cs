@@ -35,11 +35,12 @@ public class Shooting_Ai2 : MonoBehaviour
 
 	private void Update()
 	{
-		// Leaving the zone hides the flash and re-arms the flag, so the next entry starts a new
-		// loop.
+		// Leaving the zone hides the flash, stops the running loop and re-arms the flag, so the
+		// next entry starts a new loop and never a second one.
 		if (!Trigger_Sensor.triggerthree)
 		{
 			this.muzzleflash.SetActive(false);
+			base.StopAllCoroutines();
 			this.shootingOn_Trigger_One = true;
 		}
 		if (Trigger_Sensor.triggerthree)
@@ -57,8 +58,7 @@ public class Shooting_Ai2 : MonoBehaviour
 
 	private IEnumerator TypeOne_Shooting_Delay()
 	{
-		// The zone and hb.stop are checked only once per shot, so a shot already waiting still
-		// lands.
+		// hb.stop is checked only once per shot, so a shot already waiting still lands.
 		while (Trigger_Sensor.triggerthree && !this.hb.stop)
 		{
 			// Both branches fire every 0.19 s (0.1 + 0.09). Only the non-moving one restarts its

@@ -35,11 +35,12 @@ public class Shooting_Ai3 : MonoBehaviour
 
 	private void Update()
 	{
-		// Leaving the zone hides the flash and re-arms the flag, so the next entry starts a new
-		// loop.
+		// Leaving the zone hides the flash, stops the running loop and re-arms the flag, so the
+		// next entry starts a new loop and never a second one.
 		if (!Trigger_Sensor.triggerfour)
 		{
 			this.muzzleflash.SetActive(false);
+			base.StopAllCoroutines();
 			this.shootingOn_Trigger_One = true;
 		}
 		// LevelControll.lev6_open_enem makes the enemy turn toward target without firing.
@@ -57,7 +58,7 @@ public class Shooting_Ai3 : MonoBehaviour
 
 	private IEnumerator TypeOne_Shooting_Delay()
 	{
-		// Checked only once per shot, so a shot already waiting still lands.
+		// hb.stop is checked only once per shot, so a shot already waiting still lands.
 		while (Trigger_Sensor.triggerfour && !this.hb.stop)
 		{
 			// Moving enemies fire every 0.3 s (0.2 + 0.1); others every 0.19 s (0.1 + 0.09).

@@ -116,6 +116,11 @@ namespace UnityEngine
         {
             Engine.Resume(new Engine.Routine { owner = this, body = routine });
         }
+
+        public void StopAllCoroutines()
+        {
+            Engine.routines.RemoveAll(routine => routine.owner == this);
+        }
     }
 
     public class Transform : Component
@@ -356,7 +361,7 @@ namespace UnityEngine
 
         internal const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         internal static List<GameObject> objects = new List<GameObject>();
-        static List<Routine> routines = new List<Routine>();
+        internal static List<Routine> routines = new List<Routine>();
         static double clock;
 
         public static void Frame(float seconds)

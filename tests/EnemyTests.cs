@@ -18,9 +18,12 @@ public class EnemyTests : Fresh
         return Playerdamage.playerhealth < health;
     }
 
-    [Fact]
-    public void SoldierInItsZoneRunsToItsThreePostsAndFiresOutsideItsCrouchWindows()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void SoldierInItsZoneRunsToItsThreePostsAndFiresOutsideItsCrouchWindows(bool lev6OpenEnem)
     {
+        LevelControll.lev6_open_enem = lev6OpenEnem;
         GameObject zone = SceneBuilder.Zone("Triggertwo");
         EnemyPositioning soldier = SceneBuilder.Soldier<EnemyPositioning>("Soldier", 0, player, bar);
         Animator animator = soldier.GetComponent<Animator>();
@@ -150,10 +153,16 @@ public class EnemyTests : Fresh
         dynamic gunman = Gunman(script, "Untagged");
         Engine.Frame(1f / 60);
         Enter(zone, player);
+        Run(0.9f);
+        Enter(exit, player);
+        Engine.Frame(1f / 60);
+        Enter(zone, player);
+        int health = Playerdamage.playerhealth;
         Run(1);
+        Assert.InRange(health - Playerdamage.playerhealth, 200, 300);
         Enter(exit, player);
         Run(0.5f);
-        int health = Playerdamage.playerhealth;
+        health = Playerdamage.playerhealth;
         Run(1);
         Assert.Equal(health, Playerdamage.playerhealth);
         Assert.False(gunman.muzzleflash.activeSelf);

@@ -76,19 +76,23 @@ public class LevelTests : Fresh
         Assert.Equal(1, Count("StartAppWrapper.showAd"));
     }
 
-    [Fact]
-    public void HealthKitsCountDownOnTheLabelUntilTheButtonHides()
+    [Theory]
+    [InlineData(0, 1)]
+    [InlineData(3, 2)]
+    public void HealthKitsSpendTheBonusThenTheStoredOnesAndCountDownUntilTheButtonHides(int l, int bonusKits)
     {
-        PlayerPrefs.SetInt("healNum", 1);
-        LevelControll level = Playing(3);
-        Assert.Equal("x3", level.health_remaining.text);
-        level.health.fillAmount = 0.6f;
-        level.healthgain();
-        Assert.Equal(1, level.health.fillAmount);
-        Assert.Equal("x2", level.health_remaining.text);
-        Assert.True(level.healthbutton.activeSelf);
-        level.health.fillAmount = 0.5f;
-        level.healthgain();
+        PlayerPrefs.SetInt("healNum", 2);
+        LevelControll level = Playing(l);
+        for (int left = 2 + bonusKits; left > 0; left--)
+        {
+            Assert.Equal("x" + left, level.health_remaining.text);
+            Assert.True(level.healthbutton.activeSelf);
+            level.health.fillAmount = 0.6f;
+            level.healthgain();
+            Assert.Equal(1, level.health.fillAmount);
+            level.healthgain();
+            Assert.Equal(System.Math.Min(2, left - 1), PlayerPrefs.GetInt("healNum"));
+        }
         Assert.Equal("x0", level.health_remaining.text);
         Assert.False(level.healthbutton.activeSelf);
     }
@@ -171,13 +175,13 @@ public class LevelTests : Fresh
     public void LevelEightIsWonAtItsTargetOfSevenKills()
     {
         LevelControll level = Playing(8);
-        LevelControll.bulletsleftInInventry = 9940;
-        LevelControll.bulletsLeftInMagzine = 12;
+        LevelControll.bulletsleftInInventry = 9970;
+        LevelControll.bulletsLeftInMagzine = 10;
         LevelControll.deathcounts = 7;
         Engine.Frame(1f / 60);
         Assert.Equal("Enemies Remaining :7", level.enemy_remaining.text);
         Assert.Equal(9, PlayerPrefs.GetInt("levelcompleted"));
-        Assert.Equal("78", level.Numberofbulletsfired.text);
+        Assert.Equal("50", level.Numberofbulletsfired.text);
         Assert.Equal(1530, PlayerPrefs.GetInt("coins"));
     }
 
