@@ -49,7 +49,7 @@ public class Shooting_Ai : MonoBehaviour
 		}
 		// Clearing the flag before starting the coroutine stops Update from launching another loop
 		// every frame while the player is inside.
-		if (Trigger_Sensor.triggerOne && this.shootingOn_Trigger_One && this.shootingOn_Trigger_One)
+		if (Trigger_Sensor.triggerOne && this.shootingOn_Trigger_One)
 		{
 			this.shootingOn_Trigger_One = false;
 			base.StartCoroutine(this.TypeOne_Shooting_Delay());

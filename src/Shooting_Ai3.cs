@@ -49,7 +49,7 @@ public class Shooting_Ai3 : MonoBehaviour
 			base.transform.LookAt(this.target);
 		}
 		// Clearing the flag first keeps Update from starting a loop every frame.
-		if (Trigger_Sensor.triggerfour && this.shootingOn_Trigger_One && this.shootingOn_Trigger_One)
+		if (Trigger_Sensor.triggerfour && this.shootingOn_Trigger_One)
 		{
 			this.shootingOn_Trigger_One = false;
 			base.StartCoroutine(this.TypeOne_Shooting_Delay());
