@@ -12,7 +12,7 @@ public class Shooting_Ai2 : MonoBehaviour
 	/// <summary>
 	/// This arms the next firing loop. It stays false until Start, so nothing fires before then.
 	/// </summary>
-	private bool shootingOn_Trigger_One = false;
+	private bool shootingOn_Trigger_Three = false;
 
 	public Transform target;
 
@@ -30,7 +30,7 @@ public class Shooting_Ai2 : MonoBehaviour
 
 	private void Start()
 	{
-		this.shootingOn_Trigger_One = true;
+		this.shootingOn_Trigger_Three = true;
 	}
 
 	private void Update()
@@ -41,7 +41,7 @@ public class Shooting_Ai2 : MonoBehaviour
 		{
 			this.muzzleflash.SetActive(false);
 			base.StopAllCoroutines();
-			this.shootingOn_Trigger_One = true;
+			this.shootingOn_Trigger_Three = true;
 		}
 		if (Trigger_Sensor.triggerthree)
 		{
@@ -49,14 +49,14 @@ public class Shooting_Ai2 : MonoBehaviour
 		}
 		// Clearing the flag before starting the coroutine stops Update from launching another loop
 		// every frame while the player is inside.
-		if (Trigger_Sensor.triggerthree && this.shootingOn_Trigger_One)
+		if (Trigger_Sensor.triggerthree && this.shootingOn_Trigger_Three)
 		{
-			this.shootingOn_Trigger_One = false;
-			base.StartCoroutine(this.TypeOne_Shooting_Delay());
+			this.shootingOn_Trigger_Three = false;
+			base.StartCoroutine(this.TypeThree_Shooting_Delay());
 		}
 	}
 
-	private IEnumerator TypeOne_Shooting_Delay()
+	private IEnumerator TypeThree_Shooting_Delay()
 	{
 		// hb.stop is checked only once per shot, so a shot already waiting still lands.
 		while (Trigger_Sensor.triggerthree && !this.hb.stop)

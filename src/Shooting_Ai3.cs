@@ -12,7 +12,7 @@ public class Shooting_Ai3 : MonoBehaviour
 	/// <summary>
 	/// This arms the next firing loop. It stays false until Start, so nothing fires before then.
 	/// </summary>
-	private bool shootingOn_Trigger_One = false;
+	private bool shootingOn_Trigger_Four = false;
 
 	public Transform target;
 
@@ -30,7 +30,7 @@ public class Shooting_Ai3 : MonoBehaviour
 
 	private void Start()
 	{
-		this.shootingOn_Trigger_One = true;
+		this.shootingOn_Trigger_Four = true;
 	}
 
 	private void Update()
@@ -41,7 +41,7 @@ public class Shooting_Ai3 : MonoBehaviour
 		{
 			this.muzzleflash.SetActive(false);
 			base.StopAllCoroutines();
-			this.shootingOn_Trigger_One = true;
+			this.shootingOn_Trigger_Four = true;
 		}
 		// LevelControll.lev6_open_enem makes the enemy turn toward target without firing.
 		if (Trigger_Sensor.triggerfour || LevelControll.lev6_open_enem)
@@ -49,14 +49,14 @@ public class Shooting_Ai3 : MonoBehaviour
 			base.transform.LookAt(this.target);
 		}
 		// Clearing the flag first keeps Update from starting a loop every frame.
-		if (Trigger_Sensor.triggerfour && this.shootingOn_Trigger_One)
+		if (Trigger_Sensor.triggerfour && this.shootingOn_Trigger_Four)
 		{
-			this.shootingOn_Trigger_One = false;
-			base.StartCoroutine(this.TypeOne_Shooting_Delay());
+			this.shootingOn_Trigger_Four = false;
+			base.StartCoroutine(this.TypeFour_Shooting_Delay());
 		}
 	}
 
-	private IEnumerator TypeOne_Shooting_Delay()
+	private IEnumerator TypeFour_Shooting_Delay()
 	{
 		// hb.stop is checked only once per shot, so a shot already waiting still lands.
 		while (Trigger_Sensor.triggerfour && !this.hb.stop)
