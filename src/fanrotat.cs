@@ -12,6 +12,6 @@ public class fanrotat : MonoBehaviour
     void Update()
     {
         // Turns 100 degrees per second about local z, independent of frame rate.
-        transform.Rotate(0, 0, 100 * Time.deltaTime * 1);
+        transform.Rotate(0, 0, 100 * Time.deltaTime);
     }
 }
