@@ -97,13 +97,12 @@ public class GunSelectionController : MonoBehaviour
     }
     public void buy_health()
     {
-        // A health kit costs 20000 and adds one to "healNum". The local name numofgernaids is
-        // reused from the grenade purchase.
+        // A health kit costs 20000 and adds one to "healNum".
         if (PlayerPrefs.GetInt("coins") >= 20000)
         {
-            int numofgernaids = PlayerPrefs.GetInt("healNum");
-            numofgernaids = numofgernaids + 1;
-            PlayerPrefs.SetInt("healNum", numofgernaids);
+            int numofhealthkits = PlayerPrefs.GetInt("healNum");
+            numofhealthkits = numofhealthkits + 1;
+            PlayerPrefs.SetInt("healNum", numofhealthkits);
             int coins = PlayerPrefs.GetInt("coins");
             coins = coins - 20000;
             PlayerPrefs.SetInt("coins", coins);
