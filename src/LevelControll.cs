@@ -318,11 +318,9 @@ public class LevelControll : MonoBehaviour
 			// The first use is the bonus kit. Each use after it is taken off the healNum stored at
 			// the level's start, so spent kits stay spent after the level.
 			if (healthgaincounter <= healNumcheck && healthgaincounter > 0) {
-				x = PlayerPrefs.GetInt ("healNum");
-				int y = (healNumcheck + 1 - healthgaincounter);
-				PlayerPrefs.SetInt ("healNum", y);
-				int v = PlayerPrefs.GetInt ("healNum");
-				health_remaining.text = "x" + v;
+				x = (healNumcheck + 1 - healthgaincounter);
+				PlayerPrefs.SetInt ("healNum", x);
+				health_remaining.text = "x" + x;
 			}
 			if (healthgaincounter >= (healNumcheck + 1)) {
 				PlayerPrefs.SetInt ("healNum", 0);
@@ -337,11 +335,9 @@ public class LevelControll : MonoBehaviour
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			if (healthgaincounter <= healNumcheck && healthgaincounter > 0) {
-				x = PlayerPrefs.GetInt ("healNum");
-				int y = (healNumcheck + 1 - healthgaincounter);
-				PlayerPrefs.SetInt ("healNum", y);
-				int v = PlayerPrefs.GetInt ("healNum");
-				health_remaining.text = "x" + v;
+				x = (healNumcheck + 1 - healthgaincounter);
+				PlayerPrefs.SetInt ("healNum", x);
+				health_remaining.text = "x" + x;
 			}
 			if (healthgaincounter >= (healNumcheck + 1)) {
 				PlayerPrefs.SetInt ("healNum", 0);
@@ -356,11 +352,9 @@ public class LevelControll : MonoBehaviour
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			if (healthgaincounter <= healNumcheck && healthgaincounter > 0) {
-				x = PlayerPrefs.GetInt ("healNum");
-				int y = (healNumcheck + 1 - healthgaincounter);
-				PlayerPrefs.SetInt ("healNum", y);
-				int v = PlayerPrefs.GetInt ("healNum");
-				health_remaining.text = "x" + v;
+				x = (healNumcheck + 1 - healthgaincounter);
+				PlayerPrefs.SetInt ("healNum", x);
+				health_remaining.text = "x" + x;
 			}
 			if (healthgaincounter >= (healNumcheck + 1)) {
 				PlayerPrefs.SetInt ("healNum", 0);
@@ -376,16 +370,14 @@ public class LevelControll : MonoBehaviour
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+2 - healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter >= 1 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (healNumcheck+2) -healthgaincounter;
 				PlayerPrefs.SetInt ("healNum", x);
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			// The button is hidden once the counter reaches the stored kits plus the level's bonus.
@@ -400,16 +392,14 @@ public class LevelControll : MonoBehaviour
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+2 - healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter >= 1 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (healNumcheck+2) -healthgaincounter;
 				PlayerPrefs.SetInt ("healNum", x);
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			if (healthgaincounter >= (healNumcheck +2)) {
@@ -423,23 +413,20 @@ public class LevelControll : MonoBehaviour
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+3 - healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter == 1 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (PlayerPrefs.GetInt ("healNum")+3) -healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter >= 2 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (healNumcheck+3) -healthgaincounter;
 				PlayerPrefs.SetInt ("healNum", x);
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			if (healthgaincounter >= (healNumcheck +3)) {
@@ -453,30 +440,26 @@ public class LevelControll : MonoBehaviour
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+4 - healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter == 1 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter == 2 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter >= 3 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (healNumcheck+4) -healthgaincounter;
 				PlayerPrefs.SetInt ("healNum", x);
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			if (healthgaincounter >= (healNumcheck +4)) {
@@ -491,30 +474,26 @@ public class LevelControll : MonoBehaviour
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+4 - healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter == 1 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter == 2 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter >= 3 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (healNumcheck+4) -healthgaincounter;
 				PlayerPrefs.SetInt ("healNum", x);
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			if (healthgaincounter >= (healNumcheck +4)) {
@@ -528,30 +507,26 @@ public class LevelControll : MonoBehaviour
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+4 - healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter == 1 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter == 2 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter >= 3 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (healNumcheck+4) -healthgaincounter;
 				PlayerPrefs.SetInt ("healNum", x);
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			if (healthgaincounter >= (healNumcheck +4)) {
@@ -565,30 +540,26 @@ public class LevelControll : MonoBehaviour
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+4 - healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter == 1 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter == 2 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (PlayerPrefs.GetInt ("healNum")+4) -healthgaincounter;
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			else if (healthgaincounter >= 3 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = (healNumcheck+4) -healthgaincounter;
 				PlayerPrefs.SetInt ("healNum", x);
-				int v = x;
-				health_remaining.text = "x" + v;
+				health_remaining.text = "x" + x;
 				health.fillAmount = health.fillAmount + 0.4f;
 			}
 			if (healthgaincounter >= (healNumcheck +4)) {
