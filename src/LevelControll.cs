@@ -309,7 +309,7 @@ public class LevelControll : MonoBehaviour
 	public void healthgain(){
 		switch (l) {
 		case 0:
-			int x = PlayerPrefs.GetInt ("healNum");
+			int x;
 			// Levels 0 to 2 allow up to healNum + 1 uses, counting the one bonus kit.
 			if (healthgaincounter <= (healNumcheck + 1) && health.fillAmount != 1) {
 				healthgaincounter++;
@@ -329,7 +329,6 @@ public class LevelControll : MonoBehaviour
 			}
 			break;
 		case 1:
-			x = PlayerPrefs.GetInt ("healNum");
 			if (healthgaincounter <= (healNumcheck + 1) && health.fillAmount != 1) {
 				healthgaincounter++;
 				health.fillAmount = health.fillAmount + 0.4f;
@@ -346,7 +345,6 @@ public class LevelControll : MonoBehaviour
 			}
 			break;
 		case 2:
-			x = PlayerPrefs.GetInt ("healNum");
 			if (healthgaincounter <= (healNumcheck + 1) && health.fillAmount != 1) {
 				healthgaincounter++;
 				health.fillAmount = health.fillAmount + 0.4f;
@@ -363,7 +361,6 @@ public class LevelControll : MonoBehaviour
 			}
 			break;
 		case 3:
-			x = PlayerPrefs.GetInt ("healNum");
 			// Levels 3 and up spend one kit a call, the bonus kits first, and show the kits left.
 			// For example, with healNum 1 on level 3, the first use shows 1 + 2 - 1 = 2. The last
 			// block also serves every use after the bonus kits and saves the stored kits left.
@@ -388,7 +385,6 @@ public class LevelControll : MonoBehaviour
 			}
 			break;
 		case 4:
-			x = PlayerPrefs.GetInt ("healNum");
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+2 - healthgaincounter;
@@ -409,7 +405,6 @@ public class LevelControll : MonoBehaviour
 			}
 			break;
 		case 5:
-			x = PlayerPrefs.GetInt ("healNum");
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+3 - healthgaincounter;
@@ -436,7 +431,6 @@ public class LevelControll : MonoBehaviour
 			}
 			break;
 		case 6:
-			x = PlayerPrefs.GetInt ("healNum");
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+4 - healthgaincounter;
@@ -470,7 +464,6 @@ public class LevelControll : MonoBehaviour
 			break;
 
 		case 7:
-			x = PlayerPrefs.GetInt ("healNum");
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+4 - healthgaincounter;
@@ -503,7 +496,6 @@ public class LevelControll : MonoBehaviour
 			}
 			break;
 		case 8:
-			x = PlayerPrefs.GetInt ("healNum");
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+4 - healthgaincounter;
@@ -536,7 +528,6 @@ public class LevelControll : MonoBehaviour
 			}
 			break;
 		case 9:
-			x = PlayerPrefs.GetInt ("healNum");
 			if (healthgaincounter == 0 && health.fillAmount != 1) {
 				healthgaincounter++;
 				x = PlayerPrefs.GetInt ("healNum")+4 - healthgaincounter;
